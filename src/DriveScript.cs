@@ -220,7 +220,7 @@ public class DriveScript : MonoBehaviour {
 			StopCoroutine("CropCount");
 		}
 		if (other.collider.tag == "EndPoint"){
-			transform.parent.GetChild(3).GetChild(2).transform.animation.Play("trolleyliftdown");
+			transform.GetChild(13).GetChild(2).transform.animation.Play("trolleyliftdown");
 			StopCoroutine("Sell");
 		}
 	}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// The level's HUD, on the object named "Hud Camera". A crash sets lifes to 0 and a finished task
+/// sets endPosition. switchCameraFunction makes the next camera of cameras the active one.
+/// </summary>
+public class HudCameraScript : MonoBehaviour {
+	
+	public int lifes=1;
+	public bool endPosition=false;
+	public GameObject[] cameras;
+	int currentCamera=0;
+	
+	public void switchCameraFunction(){
+		cameras[currentCamera].SetActive(false);
+		currentCamera=(currentCamera+1)%cameras.Length;
+		cameras[currentCamera].SetActive(true);
+	}
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// The on-screen race and brake pedals, on the object named "Hud Camera". A press through this HUD
+/// camera holds a pedal until the release, and every frame the pedals are handed on to driveScript.
+/// </summary>
+public class TouchRace : MonoBehaviour {
+	
+	public GameObject raceButton;
+	public GameObject brakeButton;
+	public DriveScript driveScript;
+	public bool isRacePressed=false;
+	public bool isbrakePressed=false;
+	RaycastHit hit;
+	Ray myRay;
+	
+	void Update () {
+		myRay = GetComponent<Camera>().ScreenPointToRay(Input.mousePosition);
+		if (Input.GetMouseButtonDown(0) && Physics.Raycast(myRay, out hit)) {
+			if(hit.collider.gameObject==raceButton){
+				isRacePressed=true;
+			}
+			if(hit.collider.gameObject==brakeButton){
+				isbrakePressed=true;
+			}
+		}
+		if(Input.GetMouseButtonUp(0)){
+			isRacePressed=false;
+			isbrakePressed=false;
+		}
+		driveScript.accelerator=isRacePressed ? 1 : 0;
+		if(isbrakePressed){
+			driveScript.applyBreak();
+		}else{
+			driveScript.releaseBreak();
+		}
+	}
+}
