@@ -1,6 +1,5 @@
-// The start: does the engine's part. It plays the garage and a field level with some input, and
-// prints what a player would see. Physics is not simulated: the wheels turn at their motor torque
-// times 10 rpm, and the vehicle rolls one unit a turn until its body is frozen.
+// The start: plays the garage and a field level with some input and prints what a player sees. No
+// physics: the wheels turn at 10 rpm a unit of torque; the vehicle rolls a unit a turn till frozen.
 using System;
 using UnityEngine;
 
@@ -31,12 +30,11 @@ Tap(5, -3);
 Console.WriteLine($"Right arrow: {garage.List[garage.selectedVehicle].name}, locked: {garage.lockedImage.activeSelf}");
 Tap(0, -3);
 Play(1);
-Console.WriteLine($"Select: unlock dialog at y {garage.unlockDialog.transform.position.y}");
+Console.WriteLine($"Select: unlock dialog at y {garage.unlockDialog.transform.position.y}, press Yes");
 Tap(-1, -1);
 Play(1);
-Console.WriteLine($"Yes: earnings '{Text(garage.totalEarningTxt)}', locked: {garage.lockedImage.activeSelf}, dialog at y {garage.unlockDialog.transform.position.y}");
 Tap(0, -3);
-Console.WriteLine($"Select: Vehicle {PlayerPrefs.GetInt("Vehicle")}, loading '{Application.loadedLevelName}'");
+Console.WriteLine($"Earnings '{Text(garage.totalEarningTxt)}'; select: Vehicle {PlayerPrefs.GetInt("Vehicle")}, loading '{Application.loadedLevelName}'");
 
 Console.WriteLine("== Field, level 1, Trolley ==");
 drive = Scenes.BuildField("Trolley");
@@ -50,7 +48,7 @@ for (int second = 1; second <= 5; second++) {
 	Play(1);
 	Console.WriteLine($"Race held {second} s: torque {drive.wheels[2].GetComponent<WheelCollider>().motorTorque}, rpm {drive.busSpeed}, at z {drive.transform.position.z:0.0}");
 }
-Console.WriteLine($"Loading point: NextTarget {PlayerPrefs.GetInt("NextTarget")}, trolley loaded: {GameObject.Find("Loaded Trolley") != null}, camera: {GameObject.Find("Loading Camera") != null}");
+Console.WriteLine($"Loading point: NextTarget {PlayerPrefs.GetInt("NextTarget")}, camera: {GameObject.Find("Loading Camera") != null}");
 drive.gameObject.SendMessage("OnTriggerEnter", GameObject.Find("Sell Point").GetComponent<Collider>());
 Play(1);
 Console.WriteLine($"Sell point: trolley lifted: {drive.transform.GetChild(13).GetChild(2).animation.IsPlaying("trolleylift")}, shows '{Text(drive.percentage)}', task done: {drive.hudScript.endPosition}");

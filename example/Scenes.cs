@@ -62,10 +62,7 @@ public static class Scenes {
 		return garage;
 	}
 
-	/// <summary>
-	/// A field level for the machine. The trigger zones lie off the drive: "Target" (tar), "Crop
-	/// Loading Point", "Sell Point" (EndPoint), "Wheat", "Plant" (plants) and "Rock" (Hardle).
-	/// </summary>
+	/// <summary>A field level for the machine; the host sends the messages of the trigger zones beside the drive.</summary>
 	public static DriveScript BuildField(string machine) {
 		PlayerLoop.Clear();
 		var level = Make("Level", null).transform;

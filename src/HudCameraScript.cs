@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The level's HUD, on the object named "Hud Camera". A crash sets lifes to 0 and a finished task
-/// sets endPosition. switchCameraFunction makes the next camera of cameras the active one.
+/// The level's HUD on "Hud Camera". switchCameraFunction makes the next of cameras the active one.
 /// </summary>
 public class HudCameraScript : MonoBehaviour {
 	

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The free cash countdown. While triger is false, remaningTime counts down in seconds; at 0 triger
-/// is set and remaningTime starts over from waitTime. Clearing triger starts the countdown again.
+/// Free cash countdown: while triger is false remaningTime falls; at 0 triger is set and it restarts.
 /// </summary>
 public class Timer : MonoBehaviour {
 	

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The on-screen race and brake pedals, on the object named "Hud Camera". A press through this HUD
-/// camera holds a pedal until the release, and every frame the pedals are handed on to driveScript.
+/// The on-screen pedals on "Hud Camera": held from a press until the release, handed on every frame.
 /// </summary>
 public class TouchRace : MonoBehaviour {
 	

@@ -17,7 +17,6 @@ public class iTween : MonoBehaviour {
 		return table;
 	}
 
-	/// <summary>A new slide on the same object replaces the running one.</summary>
 	public static void MoveTo(GameObject target, Hashtable args) {
 		var tween = target.GetComponent<iTween>() ?? target.AddComponent<iTween>();
 		tween.startY = target.transform.position.y;

@@ -6,14 +6,12 @@ using System.Collections.Generic;
 namespace UnityEngine {
 	public enum KeyCode { Space, Escape, Home, Menu }
 
-	/// <summary>Unity's numbers for the platforms that the code compares.</summary>
 	public enum RuntimePlatform { WindowsEditor = 7, Android = 11 }
 
 	public class HideInInspector : Attribute { }
 
 	public static class Input {
 		public static Vector3 mousePosition, acceleration;
-		/// <summary>This frame's press and release; the player loop clears them after the frame.</summary>
 		public static bool mouseButtonDown, mouseButtonUp;
 		public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
@@ -25,7 +23,6 @@ namespace UnityEngine {
 
 	public static class Application {
 		public static RuntimePlatform platform;
-		/// <summary>The scene last asked for; scenes are not loaded.</summary>
 		public static string loadedLevelName;
 		public static void LoadLevel(string name) { loadedLevelName = name; }
 	}

@@ -20,7 +20,6 @@ namespace UnityEngine {
 		public float x, y, z, w;
 		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 		public static Quaternion identity => new Quaternion(0, 0, 0, 1);
-		/// <summary>Turns about z, then x, then y, as Unity does.</summary>
 		public static Quaternion Euler(float x, float y, float z) => About(0, 1, 0, y) * About(1, 0, 0, x) * About(0, 0, 1, z);
 		static Quaternion About(float ax, float ay, float az, float degrees) {
 			float sin = (float)Math.Sin(degrees * Math.PI / 360);
@@ -63,7 +62,6 @@ namespace UnityEngine {
 		public Vector3 size = new Vector3(1, 1, 1);
 	}
 
-	/// <summary>Keeps what it is given; rpm is set by the host's part.</summary>
 	public class WheelCollider : Collider {
 		public float steerAngle, motorTorque, brakeTorque, rpm;
 	}
@@ -81,7 +79,7 @@ namespace UnityEngine {
 	public static class Physics {
 		public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray.origin, ray.direction, out hit, float.PositiveInfinity);
 
-		/// <summary>The nearest enabled box that the ray enters within maxDistance; a box holding the origin is not hit.</summary>
+		/// <summary>A box that holds the origin is not hit.</summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) {
 			hit = default;
 			foreach (var box in GameObject.Active<BoxCollider>().Where(b => b.enabled)) {
@@ -103,7 +101,6 @@ namespace UnityEngine {
 
 	public class Camera : Behaviour {
 		public static Camera main => GameObject.Active<Camera>().FirstOrDefault(c => c.tag == "MainCamera");
-		/// <summary>A ray along the camera's forward, from its position moved by the point's x and y.</summary>
 		public Ray ScreenPointToRay(Vector3 point) =>
 			new Ray(transform.position + new Vector3(point.x, point.y, 0), transform.TransformDirection(Vector3.forward));
 	}

@@ -8,7 +8,6 @@ using System.Reflection;
 namespace UnityEngine {
 	public static class Time {
 		public static float deltaTime { get; internal set; }
-		public static float time { get; internal set; }
 	}
 
 	public class WaitForSeconds {
@@ -21,11 +20,11 @@ namespace UnityEngine {
 			internal MonoBehaviour owner;
 			internal string name;
 			internal IEnumerator routine;
-			internal float resumeAt;
+			internal double resumeAt;
 		}
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+		static double clock;
 
-		/// <summary>Empties the world, as loading a scene does; saved prefs stay.</summary>
 		public static void Clear() {
 			GameObject.all.Clear();
 			coroutines.Clear();
@@ -33,7 +32,7 @@ namespace UnityEngine {
 
 		public static void Step(float deltaTime) {
 			Time.deltaTime = deltaTime;
-			Time.time += deltaTime;
+			clock += deltaTime;
 			var scripts = GameObject.Active<MonoBehaviour>().Where(s => s.enabled).ToList();
 			foreach (var script in scripts.Where(s => !s.started)) {
 				script.started = true;
@@ -41,7 +40,7 @@ namespace UnityEngine {
 			}
 			foreach (var script in scripts) Call(script, "Update");
 			foreach (var coroutine in coroutines.ToArray()) {
-				if (coroutines.Contains(coroutine) && Time.time >= coroutine.resumeAt - 0.0001f) Resume(coroutine);
+				if (coroutines.Contains(coroutine) && clock >= coroutine.resumeAt - 0.0001) Resume(coroutine);
 			}
 			Input.mouseButtonDown = Input.mouseButtonUp = false;
 		}
@@ -53,7 +52,7 @@ namespace UnityEngine {
 		}
 
 		static void Resume(Coroutine coroutine) {
-			if (coroutine.routine.MoveNext()) coroutine.resumeAt = Time.time + ((WaitForSeconds)coroutine.routine.Current).seconds;
+			if (coroutine.routine.MoveNext()) coroutine.resumeAt = clock + ((WaitForSeconds)coroutine.routine.Current).seconds;
 			else coroutines.Remove(coroutine);
 		}
 
