@@ -28,9 +28,10 @@ public class FieldTests : SceneTest {
 	[Fact]
 	public void RacePedalDrivesRearWheelsAndBrakeHoldsAllFour() {
 		var drive = Field();
+		drive.engineStart = 0.5f;
 		Press(3, -3);
-		Assert.Equal(30, Wheel(drive, 2).motorTorque);
-		Assert.Equal(30, Wheel(drive, 3).motorTorque);
+		Assert.Equal(15, Wheel(drive, 2).motorTorque);
+		Assert.Equal(15, Wheel(drive, 3).motorTorque);
 		Release();
 		Assert.Equal(0, Wheel(drive, 2).motorTorque);
 		Press(-3, -3);
