@@ -34,7 +34,7 @@ public class DriveScript : MonoBehaviour {
 	public HudCameraScript hudScript ;
 	public AudioClip ignition ;
 	public AudioClip idle ;
-	int Platform;
+	RuntimePlatform Platform;
 	GameObject gameplay;
 	[HideInInspector]
 	public TouchRace touchRaceScript;
@@ -45,7 +45,7 @@ public class DriveScript : MonoBehaviour {
 		audio.clip = ignition;
 		audio.Play();
 		StartCoroutine("Delay");
-		Platform = (int)Application.platform;
+		Platform = Application.platform;
 		hudCameraObj=GameObject.Find("Hud Camera");
 		touchRaceScript=hudCameraObj.GetComponent<TouchRace>();
 		hudScript = (HudCameraScript) hudCameraObj.GetComponent("HudCameraScript");
@@ -74,14 +74,14 @@ public class DriveScript : MonoBehaviour {
 				hudScript.switchCameraFunction();
 			}
 		}
-		// Tilt replaces steer only when the "Tilt" pref is 1. When Platform is 7, keyboard axes
+		// Tilt replaces steer only when the "Tilt" pref is 1. In the Windows editor, keyboard axes
 		// below override both steer and power.
 		if(PlayerPrefs.GetInt("Tilt")==1){
 			steer=Input.acceleration.x*maxSteer;
 		}
 		// For example, accelerator 0.5 × enginePower 30 × engineStart 1 gives 15 torque.
 		power=accelerator* enginePower*engineStart;
-		if(Platform==7){	
+		if(Platform==RuntimePlatform.WindowsEditor){	
 			power= Input.GetAxis("Vertical")* enginePower;
 			steer= Input.GetAxis("Horizontal")*maxSteer;
 			if(Input.GetKey(KeyCode.Space)){
